@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class SpotLightRandom : MonoBehaviour {
+
+		public static Vector2 touchPos;
+		private GameObject mainCamera;
+
+		void Start () {
+				mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
+				touchPos = new Vector2 (400, 240);
+		}
+	
+		void LateUpdate () {
+				RaycastHit hit;
+				hit = new RaycastHit();
+				if (Physics.Raycast (mainCamera.camera.ScreenPointToRay (touchPos), out hit, mainCamera.camera.farClipPlane)) {
+						Quaternion rotation = Quaternion.LookRotation (hit.point - transform.position);
+						transform.rotation = rotation;
+				}
+		}
+}
