@@ -17,8 +17,9 @@ public class ButtonTextChange : MonoBehaviour {
 			lbl.Text = "BẬT";
 		}
 		
-		// GameSetting.vibrate 1 means on. Start only shows it; isVibrate changes only through the
-		// clicks below.
+		// GameSetting.vibrate 1 means on. Start takes it into isVibrate and shows it; the clicks
+		// below change it.
+		isVibrate = GameSetting.vibrate == 1;
 		if(GameSetting.vibrate == 1) {				
 			if (Language.isEnglish) {
 				lbl.Text = "ON";
