@@ -35,7 +35,7 @@ public abstract class MissionTest : GameTest
         zoomCam = Go("Zoom Camera", null, 0, 1.5f, 0);
         zoomCam.tag = "ZoomCamera";
         zoomCam.AddComponent<Camera>();
-        Collider(Go("Wall", null, 0, 1.5f, 40), 5);
+        Collider(Go("Wall", null, 0, 1.5f, 40), 10);
 
         pausePanel = Panel("Pause Panel", false);
         controlPanel = Panel("Game Control", true);
@@ -96,7 +96,7 @@ public abstract class MissionTest : GameTest
             g.recoil = 8;
             g.oneAmmo = 30;
             gun.AddComponent<AudioSource>().clip = new AudioClip();
-            Go("MuzzleFlash", gun.transform).AddComponent<LineRenderer>();
+            Go("MuzzleFlash", gun.transform).AddComponent<LineRenderer>().gameObject.SetActive(false);
             gun.SetActive(false);
         }
     }
