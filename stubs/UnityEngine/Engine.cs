@@ -19,7 +19,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary }
 
     public struct Touch
     {
@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
-    public enum ThreadPriority { Low, BelowNormal, Normal, High }
+    public enum ThreadPriority { Normal, High }
 
     public static class Application
     {
@@ -230,7 +230,7 @@ namespace UnityEngine
 
     public class RenderTexture : Texture { }
 
-    public enum EventType { Repaint, Layout }
+    public enum EventType { Repaint }
 
     public class Event
     {

@@ -24,11 +24,7 @@ namespace UnityEngine
         internal Vector3 WorldCenter { get { return transform.position + transform.rotation * center; } }
     }
 
-    public class Collision
-    {
-        public Collider collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
-    }
+    public class Collision { }
 
     public struct RaycastHit
     {
