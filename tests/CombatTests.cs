@@ -27,7 +27,7 @@ public class CombatTests : MissionTest
         Assert.True(he == null);
         Assert.Equal((90, 3, 1), (info.HP, info.KilledBom, UserProfile.kill_3_ByOneHe));
         Assert.All(enemies, e => Assert.False(e.GetComponent<Animator>().enabled));
-        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        Assert.True(GameObject.Find("Explosion(Clone)") && StoryScript.goTo);
         Assert.True(ShakeCamera.shake > 0 && mainCam.transform.position.y != 1.5f);
         Frames(0.5f);
         Assert.Equal((0f, 1.5f), (ShakeCamera.shake, mainCam.transform.position.y));
@@ -114,6 +114,20 @@ public class CombatTests : MissionTest
             Assert.True(enemy == null);
             info.HP = 100 - 7 * round;
         }
+    }
+
+    [Fact]
+    public void AnEnemyWithoutAGunLobsItsGrenadeAndLeaves()
+    {
+        Build();
+        GameObject enemy = Enemy(Zone("A Zone", 0, 10));
+        Transform grenade = enemy.transform.Find(Hand).GetChild(0);
+        FrameLoop.Run();
+        enemy.GetComponent<SeekSteer>().waypoints[0].gameObject.SendMessage("OnTriggerEnter", enemy.transform.Find("Body").GetComponent<SphereCollider>());
+        Frames(1.5f);
+        Assert.Equal((null, "HE", 100), (grenade.parent, grenade.tag, info.HP));
+        Assert.True(grenade.rigidbody.velocity.z < 0);
+        Assert.True(enemy == null);
     }
 
     [Fact]

@@ -14,8 +14,9 @@ public class ShootingTests : MissionTest
         Shoot();
         Assert.Equal((29, 60, 1), (UserProfile.playerPrigunAmmo[0], enemy.GetComponent<EnemyInfo>().HP, info.ShootedAcc));
         Swipe(0, 33);
+        enemy.GetComponent<Animator>().Play("Bi Mu");
         Shoot();
-        Assert.Equal((1, 1, 1), (info.KilledGun, info.HeadShot, UserProfile.kill_AK47));
+        Assert.Equal((1, 1, 1, 1), (info.KilledGun, info.HeadShot, UserProfile.kill_AK47, UserProfile.kill_FL));
         Assert.False(enemy.GetComponent<Animator>().enabled);
         Assert.True(enemy.GetComponent<DestroyTimer>().enabled);
         Assert.Null(gun.parent);
@@ -36,6 +37,11 @@ public class ShootingTests : MissionTest
         Swipe(-200, 120);
         Shoot();
         Assert.NotNull(GameObject.Find("Impact(Clone)"));
+        GameObject target = Go("Target", null, 0, 1.5f, 20);
+        target.tag = "Bia";
+        Collider(target, 1);
+        Shoot();
+        Assert.True(target == null && info.KilledGun == 1);
     }
 
     [Fact]
