@@ -31,10 +31,10 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && !Alive; }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        /// <summary>Takes effect at the end of the frame, as in Unity.</summary>
+        /// <summary>Destroys a GameObject with its children at the end of the frame, as in Unity.</summary>
         public static void Destroy(Object o)
         {
-            if (o) FrameLoop.pendingDestroys.Add(o);
+            if (o) FrameLoop.pendingDestroys.Add((GameObject)o);
         }
 
         public static void DontDestroyOnLoad(Object o)
