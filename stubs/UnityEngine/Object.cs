@@ -134,7 +134,7 @@ namespace UnityEngine
             copy.transform.localScale = transform.localScale;
             foreach (Component c in components)
             {
-                if (c is Transform || !c.Alive) continue;
+                if (c is Transform) continue;
                 Component clone = c.Copy();
                 clone.gameObject = copy;
                 copy.components.Add(clone);
@@ -160,14 +160,9 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-        internal override bool Alive { get { return !destroyed && gameObject != null && !gameObject.destroyed; } }
+        internal override bool Alive { get { return gameObject != null && !gameObject.destroyed; } }
 
-        internal virtual Component Copy()
-        {
-            Component c = (Component)MemberwiseClone();
-            c.destroyed = false;
-            return c;
-        }
+        internal virtual Component Copy() { return (Component)MemberwiseClone(); }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
