@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The bomb of a defusal level. When its object becomes active it deals a 6-digit code and opens the
-/// bomb panel; DefuseBoom types into inputString and sets enter or dead. An empty randomString means
-/// there is no bomb to defuse, so play goes on.
+/// bomb panel; DefuseBoom types into inputString and sets enter or dead. When it goes off, the bomb
+/// panel closes and the controls stay hidden. An empty randomString means there is no bomb to defuse,
+/// so play goes on.
 /// </summary>
 public class Bomb : MonoBehaviour {
 	public static string inputString = string.Empty;
@@ -35,9 +36,10 @@ public class Bomb : MonoBehaviour {
 			randomString = string.Empty;
 		}
 		if (dead) {
-			// Gone off: the player dies and the mission is lost
+			// Gone off: the bomb panel closes, the player dies and the mission is lost
 			dead = false;
 			randomString = string.Empty;
+			bombPanel.SetActive(false);
 			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerInfo>().HP = 0;
 		}
 	}

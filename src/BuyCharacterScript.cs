@@ -57,15 +57,19 @@ public class BuyCharacterScript : MonoBehaviour {
 				switch (ShopChooseCharacter.index) {
 				case 1:
 						moneyNeed = 3000;
+						charName = "SWAT";
 						break;
 				case 2:
 						moneyNeed = 5000;
+						charName = "SAS";
 						break;
 				case 3:
 						moneyNeed = 8000;
+						charName = "SEAL";
 						break;
 				case 4:
 						moneyNeed = 10000;
+						charName = "GHOST";
 						break;
 				}
 				if (moneyNeed == 10000) {

@@ -55,6 +55,7 @@ public class MolotovScript : MonoBehaviour {
 						enemyInfo.HP -= 2;
 					}					
 					if (enemyInfo.HP > 0) {
+						timerHitDame = 0;
 						return;
 					}
 					// MoveType 5 outside the shoot area: detach "Du(Clone)", then swap the enemy

@@ -76,10 +76,11 @@ public class CombatTests : MissionTest
         molotov.SendMessage("OnCollisionEnter", new Collision());
         Assert.Equal((false, true, true), (molotov.transform.GetChild(0).gameObject.activeSelf, molotov.transform.GetChild(1).gameObject.activeSelf, molotov.transform.GetChild(2).gameObject.activeSelf));
         SphereCollider body = enemy.transform.Find("Body").GetComponent<SphereCollider>();
-        for (int i = 0; i < 150; i++)
+        for (int i = 0; i < 160; i++)
         {
             molotov.SendMessage("OnTriggerStay", body);
             FrameLoop.Run();
+            if (i == 55) Assert.Equal(3, enemy.GetComponent<EnemyInfo>().HP);
         }
         Assert.Equal((-1, 1), (enemy.GetComponent<EnemyInfo>().HP, info.KilledBom));
         Assert.False(enemy.GetComponent<Animator>().enabled);

@@ -48,6 +48,7 @@ public class LevelTests : MissionTest
         Frames(0.1f);
         Assert.Equal((0, string.Empty), (info.HP, Bomb.randomString));
         Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Lose") && gameOverPanel.activeSelf);
+        Assert.Equal((false, false), (bombPanel.activeSelf, controlPanel.activeSelf));
     }
 
     [Fact]

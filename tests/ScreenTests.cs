@@ -190,7 +190,11 @@ public class ScreenTests : GameTest
         Assert.Equal(("CS-141", "100 HP"), (shop.lblName.Text, shop.lblSkill.Text));
         Click(shop.OnClick, "Button Prev");
         Assert.Equal(0, ShopChooseCharacter.index);
-        Click(shop.OnClick, "Button Next");
+        for (int i = 0; i < 3; i++) Click(shop.OnClick, "Button Next");
+        FrameLoop.Run();
+        Assert.Equal(("SEAL", "8000"), (shop.lblName.Text, buy.GetComponent<dfButton>().Text));
+        Click(shop.OnClick, "Button Prev");
+        Click(shop.OnClick, "Button Prev");
         Assert.Equal(("SWAT", true), (shop.lblName.Text, buy.gameObject.activeSelf));
         FrameLoop.Run();
         Assert.Equal("3000", buy.GetComponent<dfButton>().Text);
