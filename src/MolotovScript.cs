@@ -38,6 +38,7 @@ public class MolotovScript : MonoBehaviour {
 		// collider inside, so several overlapping colliders reach a tick sooner.
 		timerHitDame += Time.deltaTime;		
 		if (timerHitDame >= 1f) {
+			timerHitDame = 0;
 			GameObject gameObj = hit.gameObject;
 			if (hit && hit.rigidbody) {       
 				GameObject gameObj1 = null;
@@ -55,7 +56,6 @@ public class MolotovScript : MonoBehaviour {
 						enemyInfo.HP -= 2;
 					}					
 					if (enemyInfo.HP > 0) {
-						timerHitDame = 0;
 						return;
 					}
 					// MoveType 5 outside the shoot area: detach "Du(Clone)", then swap the enemy
@@ -93,7 +93,6 @@ public class MolotovScript : MonoBehaviour {
 					player.GetComponent<PlayerInfo>().KilledBom++;
 				}		
 			}
-			timerHitDame = 0;
 		}		
 	}
 	
