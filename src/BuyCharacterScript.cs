@@ -31,6 +31,8 @@ public class BuyCharacterScript : MonoBehaviour {
 		}
 
 		public void OnClick (dfControl control, dfMouseEventArgs mouseEvent) {
+				// Price and name of the character shown now, as Start sets them
+				Start ();
 				if (UserProfile.coin >= moneyNeed) {
 						UserProfile.coin -= moneyNeed;
 						UserProfile.playerChar [ShopChooseCharacter.index] = 1;
@@ -57,19 +59,15 @@ public class BuyCharacterScript : MonoBehaviour {
 				switch (ShopChooseCharacter.index) {
 				case 1:
 						moneyNeed = 3000;
-						charName = "SWAT";
 						break;
 				case 2:
 						moneyNeed = 5000;
-						charName = "SAS";
 						break;
 				case 3:
 						moneyNeed = 8000;
-						charName = "SEAL";
 						break;
 				case 4:
 						moneyNeed = 10000;
-						charName = "GHOST";
 						break;
 				}
 				if (moneyNeed == 10000) {
