@@ -381,7 +381,10 @@ public class CrosshairScript : MonoBehaviour
                                                                 obj.gameObject.AddComponent<Rigidbody>();
                                                             }
 
-                                                            target.GetComponent<DestroyTimer>().gun = obj;
+                                                            if (target.GetComponent<DestroyTimer>() != null)
+                                                            {
+                                                                target.GetComponent<DestroyTimer>().gun = obj;
+                                                            }
                                                             obj.parent = null;
                                                         }
                                                     }
@@ -802,7 +805,8 @@ public class CrosshairScript : MonoBehaviour
     {
         System.GC.Collect();
 
-        if (pauseStatus && GameObject.Find("Loading") == null && !gameOverPanel.activeInHierarchy && bombPanel && !bombPanel.activeInHierarchy)
+        // A pause only opens the pause panel; one already open stays open.
+        if (pauseStatus && GameObject.Find("Loading") == null && !gameOverPanel.activeInHierarchy && bombPanel && !bombPanel.activeInHierarchy && !pausePanel.activeInHierarchy)
         {
             if (!optionPanel.activeInHierarchy)
             {

@@ -70,9 +70,11 @@ public class HegrenScript : MonoBehaviour
                     if (target != null && target.GetComponent<Animator>().enabled)
                     {
                         // With MoveType 5 and not in a ShootArea, the target is swapped for
-                        // deadBody; Du(Clone) is detached first so Destroy does not take it too.
+                        // deadBody; Du(Clone) is detached first so Destroy does not take it too,
+                        // and the Animator goes off so the target's other colliders skip it.
                         if (target.GetComponent<Animator>().GetInteger("MoveType") == 5 && !target.GetComponent<Animator>().GetBool("ShootArea"))
                         {
+                            target.GetComponent<Animator>().enabled = false;
                             target.transform.Find("Du(Clone)").parent = null;
                             if (deadBody)
                             {
@@ -119,7 +121,10 @@ public class HegrenScript : MonoBehaviour
                                     component.gameObject.AddComponent<Rigidbody>();
                                 }
                                 component.parent = null;
-                                target.GetComponent<DestroyTimer>().gun = component;
+                                if (target.GetComponent<DestroyTimer>() != null)
+                                {
+                                    target.GetComponent<DestroyTimer>().gun = component;
+                                }
                             }
                         }
                         if (nearbyObject.transform.root.name == "Spawn Hostage")

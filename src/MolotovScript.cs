@@ -87,7 +87,9 @@ public class MolotovScript : MonoBehaviour {
 								gun.gameObject.AddComponent<Rigidbody>();
 							}
 							gun.parent = null; 
-							gameObj1.GetComponent<DestroyTimer>().gun = gun;					
+							if (gameObj1.GetComponent<DestroyTimer>() != null) {
+								gameObj1.GetComponent<DestroyTimer>().gun = gun;
+							}
 						}						
 					}
 					player.GetComponent<PlayerInfo>().KilledBom++;

@@ -18,6 +18,8 @@ public class CombatTests : MissionTest
         Build();
         mainCam.AddComponent<ShakeCamera>();
         GameObject[] enemies = Enumerable.Range(0, 3).Select(i => Enemy(Zone("Zone " + i, i - 1, 5), i - 1, 5)).ToArray();
+        enemies[0].GetComponent<Animator>().SetInteger("MoveType", 5);
+        GameObject du = Go("Du(Clone)", enemies[0].transform);
         FrameLoop.Run();
         GameObject he = Thrown("HE");
         Assert.True(he.rigidbody.velocity.z > 0);
@@ -26,7 +28,8 @@ public class CombatTests : MissionTest
         Frames(2.5f);
         Assert.True(he == null);
         Assert.Equal((90, 3, 1), (info.HP, info.KilledBom, UserProfile.kill_3_ByOneHe));
-        Assert.All(enemies, e => Assert.False(e.GetComponent<Animator>().enabled));
+        Assert.True(enemies[0] == null && du.transform.parent == null);
+        Assert.All(enemies.Skip(1), e => Assert.False(e.GetComponent<Animator>().enabled));
         Assert.True(GameObject.Find("Explosion(Clone)") && StoryScript.goTo);
         Assert.True(ShakeCamera.shake > 0 && mainCam.transform.position.y != 1.5f);
         Frames(0.5f);

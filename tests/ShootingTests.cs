@@ -92,7 +92,7 @@ public class ShootingTests : MissionTest
     }
 
     [Fact]
-    public void EscapeAndAnApplicationPauseToggleThePausePanel()
+    public void EscapeTogglesThePausePanelAndAnApplicationPauseOpensIt()
     {
         Build();
         FrameLoop.Run();
@@ -104,6 +104,9 @@ public class ShootingTests : MissionTest
         Assert.Equal((false, true, 1f), (pausePanel.activeSelf, controlPanel.activeSelf, Time.timeScale));
         crosshair.gameObject.SendMessage("OnApplicationPause", true);
         Assert.True(pausePanel.activeSelf);
+        crosshair.gameObject.SendMessage("OnApplicationPause", false);
+        crosshair.gameObject.SendMessage("OnApplicationPause", true);
+        Assert.Equal((true, 0f), (pausePanel.activeSelf, Time.timeScale));
         pausePanel.SetActive(false);
         optionPanel.SetActive(true);
         Escape();
