@@ -7,17 +7,17 @@ public class DestroyTimer : MonoBehaviour {
 	public Transform gun;
 
 	private void Start() {
-		this.anim = base.GetComponent<Animator>();
+		anim = GetComponent<Animator>();
 	}
 
 	// Update is called once per frame
 	private void Update() {
-		if (!this.anim || !this.anim.enabled)
+		if (!anim || !anim.enabled)
 		{
 			timeOut += Time.deltaTime;
 			if(timeOut >= 5.0f)
 			{
-				Destroy(this.gameObject);
+				Destroy(gameObject);
 				if(gun != null)
 				{
 					Destroy(gun.gameObject);

@@ -14,11 +14,11 @@ public class EnemyInfo : MonoBehaviour {
 	public AudioClip[] deadSound;
 
 	private void Update() {
-		if (this.HP <= 0)
+		if (HP <= 0)
 		{
-			base.GetComponent<Animator>().enabled = false;
-			base.GetComponent<SeekSteer>().enabled = false;
-			base.gameObject.AddComponent<DestroyTimer>();
+			GetComponent<Animator>().enabled = false;
+			GetComponent<SeekSteer>().enabled = false;
+			gameObject.AddComponent<DestroyTimer>();
 		}
 	}
 }
