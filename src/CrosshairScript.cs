@@ -374,18 +374,18 @@ public class CrosshairScript : MonoBehaviour
                                                         Transform gunOnHand = target.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
                                                         if (gunOnHand.childCount > 0)
                                                         {
-                                                            Transform obj = gunOnHand.GetChild(0);
+                                                            Transform gun = gunOnHand.GetChild(0);
 
-                                                            if (!obj.gameObject.rigidbody)
+                                                            if (!gun.gameObject.rigidbody)
                                                             {
-                                                                obj.gameObject.AddComponent<Rigidbody>();
+                                                                gun.gameObject.AddComponent<Rigidbody>();
                                                             }
 
                                                             if (target.GetComponent<DestroyTimer>() != null)
                                                             {
-                                                                target.GetComponent<DestroyTimer>().gun = obj;
+                                                                target.GetComponent<DestroyTimer>().gun = gun;
                                                             }
-                                                            obj.parent = null;
+                                                            gun.parent = null;
                                                         }
                                                     }
 
@@ -455,17 +455,17 @@ public class CrosshairScript : MonoBehaviour
                                             Transform gunOnHand = target.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai T/Xg.Canh Tay1 T/Xg.Canh Tay2 T/Xg.Co Tay T/Xg.Ngon Tay T");
                                             if (gunOnHand.childCount > 0)
                                             {
-                                                Transform obj = gunOnHand.GetChild(0);
+                                                Transform gun = gunOnHand.GetChild(0);
 
-                                                if (!obj.gameObject.rigidbody)
+                                                if (!gun.gameObject.rigidbody)
                                                 {
-                                                    obj.gameObject.AddComponent<Rigidbody>();
+                                                    gun.gameObject.AddComponent<Rigidbody>();
                                                 }
 
 
-                                                obj.parent = null;
+                                                gun.parent = null;
 
-                                                target.GetComponent<DestroyTimer>().gun = obj;
+                                                target.GetComponent<DestroyTimer>().gun = gun;
                                             }
 
 
@@ -858,11 +858,11 @@ public class CrosshairScript : MonoBehaviour
 
         yield return new WaitForSeconds(0.4f);
 
-        //start throu position
-        Vector3 startThrouh = player.transform.position;
-        startThrouh.x += 0.6f;
-        startThrouh.y += 1.5f;
-        startThrouh.z -= -0.5f;
+        //start throw position
+        Vector3 startThrow = player.transform.position;
+        startThrow.x += 0.6f;
+        startThrow.y += 1.5f;
+        startThrow.z -= -0.5f;
 
         //Target orgin
         Ray ray = mainCam.ScreenPointToRay(target);
@@ -880,7 +880,7 @@ public class CrosshairScript : MonoBehaviour
 
             //Vector to target
             float yDir;
-            Vector3 rayVect = hitPoint - startThrouh;
+            Vector3 rayVect = hitPoint - startThrow;
 
             //y vector
             yDir = rayVect.y;
@@ -900,27 +900,27 @@ public class CrosshairScript : MonoBehaviour
             float vel = Mathf.Sqrt(distance * Physics.gravity.magnitude / Mathf.Sin(2 * changeAngle));
 
             //object
-            GameObject obje = null;
+            GameObject grenade = null;
             if (UserProfile.currentSpecialWeapon == 0)
             {
-                obje = Instantiate(heGren, startThrouh, player.transform.rotation) as GameObject;
+                grenade = Instantiate(heGren, startThrow, player.transform.rotation) as GameObject;
             }
             else if (UserProfile.currentSpecialWeapon == 1)
             {
-                obje = Instantiate(flashbang, startThrouh, player.transform.rotation) as GameObject;
+                grenade = Instantiate(flashbang, startThrow, player.transform.rotation) as GameObject;
             }
             else
             {
-                obje = Instantiate(motolov, startThrouh, player.transform.rotation) as GameObject;
+                grenade = Instantiate(motolov, startThrow, player.transform.rotation) as GameObject;
             }
 
 
             //Add component
-            if (!obje.rigidbody)
+            if (!grenade.rigidbody)
             {
-                obje.AddComponent<Rigidbody>();
+                grenade.AddComponent<Rigidbody>();
             }
-            obje.rigidbody.velocity = vel * rayVect.normalized;
+            grenade.rigidbody.velocity = vel * rayVect.normalized;
 
             //Reduce counter
             PlayerInfo.heInGame -= 1;

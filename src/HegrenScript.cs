@@ -89,8 +89,8 @@ public class HegrenScript : MonoBehaviour
                             target.GetComponent<Animator>().enabled = false;
                             if (target.GetComponent<SeekSteer>() != null)
                             {
-                                Transform[] list = target.GetComponent<SeekSteer>().waypoints;
-                                list[list.Length - 1].gameObject.GetComponent<ShootArea>().ResetTime();
+                                Transform[] waypoints = target.GetComponent<SeekSteer>().waypoints;
+                                waypoints[waypoints.Length - 1].gameObject.GetComponent<ShootArea>().ResetTime();
                             }
                             if (target.GetComponent<HostageSeekSteer>() != null)
                             {
@@ -115,15 +115,15 @@ public class HegrenScript : MonoBehaviour
                             // it falls free; DestroyTimer keeps it in gun.
                             if (hand.childCount > 0)
                             {
-                                Transform component = hand.GetChild(0);
-                                if (!component.gameObject.rigidbody)
+                                Transform gun = hand.GetChild(0);
+                                if (!gun.gameObject.rigidbody)
                                 {
-                                    component.gameObject.AddComponent<Rigidbody>();
+                                    gun.gameObject.AddComponent<Rigidbody>();
                                 }
-                                component.parent = null;
+                                gun.parent = null;
                                 if (target.GetComponent<DestroyTimer>() != null)
                                 {
-                                    target.GetComponent<DestroyTimer>().gun = component;
+                                    target.GetComponent<DestroyTimer>().gun = gun;
                                 }
                             }
                         }

@@ -39,17 +39,16 @@ public class MolotovScript : MonoBehaviour {
 		timerHitDame += Time.deltaTime;		
 		if (timerHitDame >= 1f) {
 			timerHitDame = 0;
-			GameObject gameObj = hit.gameObject;
 			if (hit && hit.rigidbody) {       
-				GameObject gameObj1 = null;
+				GameObject target = null;
 				// Only colliders under a root whose name contains "Zone" count. The enemy is the
 				// first child of that root's "Spawn".
 				if (hit.transform.root.name.Contains("Zone")) {
-					gameObj1 = gameObj.transform.root.Find("Spawn").GetChild(0).gameObject;
+					target = hit.transform.root.Find("Spawn").GetChild(0).gameObject;
 				}	
 				// An enemy whose Animator is disabled is treated as dead and skipped.
-				if (gameObj1 != null && gameObj1.GetComponent<Animator>().enabled) {
-					enemyInfo = gameObj1.GetComponent<EnemyInfo>();
+				if (target != null && target.GetComponent<Animator>().enabled) {
+					enemyInfo = target.GetComponent<EnemyInfo>();
 					if (enemyInfo) {
 						// Each tick removes 2 HP. For example, an enemy with 5 HP dies on the
 						// third tick.
@@ -60,35 +59,35 @@ public class MolotovScript : MonoBehaviour {
 					}
 					// MoveType 5 outside the shoot area: detach "Du(Clone)", then swap the enemy
 					// for a dead body.
-					if (gameObj1.GetComponent<Animator>().GetInteger("MoveType") == 5 && !gameObj1.GetComponent<Animator>().GetBool("ShootArea")) {
-						gameObj1.transform.Find("Du(Clone)").parent = null;
+					if (target.GetComponent<Animator>().GetInteger("MoveType") == 5 && !target.GetComponent<Animator>().GetBool("ShootArea")) {
+						target.transform.Find("Du(Clone)").parent = null;
 						if (deadBody) {
-							Instantiate(deadBody,gameObj1.transform.position,gameObj1.transform.rotation);
+							Instantiate(deadBody,target.transform.position,target.transform.rotation);
 						}
-						Destroy(gameObj1);
+						Destroy(target);
 					} else {
-						gameObj1.GetComponent<Animator>().enabled = false;
-						if (gameObj1.GetComponent<SeekSteer>() != null) { 
-							Transform[] ts = gameObj1.GetComponent<SeekSteer>().waypoints;
+						target.GetComponent<Animator>().enabled = false;
+						if (target.GetComponent<SeekSteer>() != null) { 
+							Transform[] waypoints = target.GetComponent<SeekSteer>().waypoints;
 							// The last waypoint carries the ShootArea whose timer is reset.
-							ts[ts.Length - 1].gameObject.GetComponent<ShootArea>().ResetTime();
+							waypoints[waypoints.Length - 1].gameObject.GetComponent<ShootArea>().ResetTime();
 						}
-						if (gameObj1.GetComponent<DestroyTimer>() != null) {
-							gameObj1.GetComponent<DestroyTimer>().enabled = true;	
+						if (target.GetComponent<DestroyTimer>() != null) {
+							target.GetComponent<DestroyTimer>().enabled = true;	
 						}					
 	
-						Transform temTrans = gameObj1.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
+						Transform hand = target.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
 						
 						// A length above 1 means the hand bone has a child. The first child is the
 						// gun, which is dropped with physics and handed to DestroyTimer.
-						if (temTrans.GetComponentsInChildren<Transform>().Length > 1) {
-							Transform gun = temTrans.GetChild(0);
+						if (hand.GetComponentsInChildren<Transform>().Length > 1) {
+							Transform gun = hand.GetChild(0);
 							if (!gun.gameObject.rigidbody) {
 								gun.gameObject.AddComponent<Rigidbody>();
 							}
 							gun.parent = null; 
-							if (gameObj1.GetComponent<DestroyTimer>() != null) {
-								gameObj1.GetComponent<DestroyTimer>().gun = gun;
+							if (target.GetComponent<DestroyTimer>() != null) {
+								target.GetComponent<DestroyTimer>().gun = gun;
 							}
 						}						
 					}
