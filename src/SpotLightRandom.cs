@@ -12,10 +12,8 @@ public class SpotLightRandom : MonoBehaviour {
 	
 		void LateUpdate () {
 				RaycastHit hit;
-				hit = new RaycastHit();
 				if (Physics.Raycast (mainCamera.camera.ScreenPointToRay (touchPos), out hit, mainCamera.camera.farClipPlane)) {
-						Quaternion rotation = Quaternion.LookRotation (hit.point - transform.position);
-						transform.rotation = rotation;
+						transform.rotation = Quaternion.LookRotation (hit.point - transform.position);
 				}
 		}
 }
