@@ -39,10 +39,10 @@ public class BuyCharacterScript : MonoBehaviour {
 								UserProfile.currentChar = ShopChooseCharacter.index;
 								gameObject.SetActive (false);
 								string value = UserProfile.coin + string.Empty;
-								int tmp = 0;
+								int digits = 0;
 								for (int i = value.Length - 1; i >= 0; i--) {
-										tmp++;
-										if (tmp % 3 == 0 && i > 0) {
+										digits++;
+										if (digits % 3 == 0 && i > 0) {
 												value = value.Insert (i, ".");
 										}
 								}

@@ -6,7 +6,7 @@ public class FlashScript : MonoBehaviour {
 	private float timeToKill = 2.5f;
 	private float originalIntensity;
 	GameObject[] enemies;
-	bool flag;
+	bool isFlashed;
 
 	// Use this for initialization
 	private void Start() {
@@ -20,13 +20,13 @@ public class FlashScript : MonoBehaviour {
 		if (directionLight == null) {
 			return;
 		}
-		if (!flag) {
+		if (!isFlashed) {
 			tmpTime += Time.deltaTime;
 		}
-		if (tmpTime >= timeToKill && flag == false) {
+		if (tmpTime >= timeToKill && isFlashed == false) {
 			directionLight.enabled = true;
 			directionLight.intensity = 8;
-			flag = true;
+			isFlashed = true;
 			enemies = GameObject.FindGameObjectsWithTag("Enemy");
 			foreach (GameObject enemy in enemies)
 			{
@@ -34,7 +34,7 @@ public class FlashScript : MonoBehaviour {
 			}
 		}
 		directionLight.intensity = Mathf.Lerp(directionLight.intensity,originalIntensity,10 * Time.deltaTime);
-		if ((directionLight.intensity - originalIntensity) <= 0.01f && flag == true)
+		if ((directionLight.intensity - originalIntensity) <= 0.01f && isFlashed == true)
 		{
 			directionLight.intensity = originalIntensity;
 			if(Application.loadedLevelName == "Habor")

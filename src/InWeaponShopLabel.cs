@@ -34,10 +34,10 @@ public class InWeaponShopLabel : MonoBehaviour {
 				lblErrTitle.Text = Language.WAR_TITLE;
 
 				string value = UserProfile.coin + string.Empty;
-				int tmp = 0;
+				int digits = 0;
 				for (int i = value.Length - 1; i >= 0; i--) {
-						tmp++;
-						if (tmp % 3 == 0 && i > 0) {
+						digits++;
+						if (digits % 3 == 0 && i > 0) {
 								value = value.Insert (i, ".");
 						}
 				}
@@ -47,10 +47,10 @@ public class InWeaponShopLabel : MonoBehaviour {
 		void LateUpdate () {
 				if (btnMoney.Text != UserProfile.coin + string.Empty) {
 						string value = UserProfile.coin + string.Empty;
-						int tmp = 0;
+						int digits = 0;
 						for (int i = value.Length - 1; i >= 0; i--) {
-								tmp++;
-								if (tmp % 3 == 0 && i > 0) {
+								digits++;
+								if (digits % 3 == 0 && i > 0) {
 										value = value.Insert (i, ".");
 								}
 						}

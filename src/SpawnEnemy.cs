@@ -18,8 +18,8 @@ public class SpawnEnemy : MonoBehaviour {
 		void Update () {
 				if (playerInfo == null)
 						return;
-				GameObject[] array = GameObject.FindGameObjectsWithTag ("Enemy");
-				if (array.Length >=4 || playerInfo.getHP () <= 0)
+				GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+				if (enemies.Length >=4 || playerInfo.getHP () <= 0)
 						return;
 				if (transform.childCount > 0)
 						return;

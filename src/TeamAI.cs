@@ -13,9 +13,9 @@ public class TeamAI : MonoBehaviour {
 				timeDead = Random.Range (7, 11);
 				timerFire = Random.Range (3.0f, 7.0f);
 				anim = GetComponent<Animator> ();
-				GameObject[] arrayE = GameObject.FindGameObjectsWithTag ("Enemy");
-				if (arrayE.Length > 0) {
-						target = arrayE [Random.Range (0, arrayE.Length)];
+				GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+				if (enemies.Length > 0) {
+						target = enemies [Random.Range (0, enemies.Length)];
 				}
 
 				muzzleFlash = transform.Find ("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P").gameObject;
@@ -24,9 +24,9 @@ public class TeamAI : MonoBehaviour {
 	
 		void Update () {
 				if (target == null && !anim.GetBool ("IsDead")) {
-						GameObject[] arrayE = GameObject.FindGameObjectsWithTag ("Enemy");
-						if (arrayE.Length > 0) {
-								target = arrayE [Random.Range (0, arrayE.Length)];	
+						GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+						if (enemies.Length > 0) {
+								target = enemies [Random.Range (0, enemies.Length)];	
 						}
 				} else {
 						if(!anim.GetBool("IsDead")) {
