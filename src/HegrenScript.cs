@@ -47,8 +47,7 @@ public class HegrenScript : MonoBehaviour
         colliders = Physics.OverlapSphere(transform.position, radius);
         foreach (Collider nearbyObject in colliders)
         {
-            GameObject o = nearbyObject.gameObject;
-            if (o.tag == "Player")
+            if (nearbyObject.tag == "Player")
             {
                 ShakeCamera.shake = 0.4f;
                 // Damage drops 5 per UserProfile.aogiap: 0 gives 15, 1 gives 10, 2 gives 5.
@@ -63,7 +62,7 @@ public class HegrenScript : MonoBehaviour
                     // Hostage": the first child of that root's Spawn.
                     if (nearbyObject.transform.root.name.Contains("Zone") || nearbyObject.transform.root.name == "Spawn Hostage")
                     {
-                        target = o.transform.root.Find("Spawn").GetChild(0).gameObject;
+                        target = nearbyObject.transform.root.Find("Spawn").GetChild(0).gameObject;
                     }
                     // Targets with the Animator already off are skipped, so one knocked down
                     // earlier is not hit or counted again.
