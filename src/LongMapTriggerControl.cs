@@ -38,13 +38,13 @@ public class LongMapTriggerControl : MonoBehaviour {
 		}
 		// Spawn toggles run for any collider entering, not only the vehicle.
 		if (spawns.Length > 0) {
-			foreach(GameObject temp in spawns) {
-				temp.SetActive(false);
+			foreach(GameObject spawn in spawns) {
+				spawn.SetActive(false);
 			}
 		}
 		if (enableSpawns.Length > 0) {
-			foreach(GameObject temp in enableSpawns) {
-				temp.SetActive(true);
+			foreach(GameObject spawn in enableSpawns) {
+				spawn.SetActive(true);
 			}
 		}
 		if (other.name == "Movements" && isEndMap) {

@@ -42,8 +42,8 @@ public class SpawnEnemy : MonoBehaviour {
 						if (du) {
 								Vector3 v3Du = transform.position;
 								v3Du.y += 0.8f;
-								GameObject o = Instantiate (du, v3Du, transform.rotation) as GameObject;
-								o.transform.parent = enemy.transform;
+								GameObject parachute = Instantiate (du, v3Du, transform.rotation) as GameObject;
+								parachute.transform.parent = enemy.transform;
 								enemy.name = "Enemy Du(Clone)";
 						}
 						enemy.transform.parent = transform;
